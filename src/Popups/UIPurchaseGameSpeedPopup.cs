@@ -1,0 +1,6 @@
+/// <summary>
+/// 게임 속도 구매 팝업입니다. DrawPopup() 은 팝업 고유의 제목과 내용을 문자열 테이블에서 표시합니다.
+/// </summary>
+public class UIPurchaseGameSpeedPopup : UIPopupBase
+{
+}
