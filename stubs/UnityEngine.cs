@@ -89,7 +89,7 @@ namespace UnityEngine
         internal void DestroyTree()
         {
             foreach (var child in transform.m_children.ToList()) child.gameObject.DestroyTree();
-            foreach (var component in m_components.ToList()) RemoveComponent(component);
+            foreach (var component in m_components.Skip(1).ToList()) RemoveComponent(component);
             transform.SetParent(null);
             m_destroyed = true;
             Engine.s_objects.Remove(this);

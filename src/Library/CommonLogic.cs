@@ -42,12 +42,9 @@ namespace PelbeLor.Library
         /// </summary>
         public static string ConvertScalingNumber(double value)
         {
-            int step = 0;
-            while (value >= 1000)
-            {
-                value /= 1000;
-                step++;
-            }
+            // 1000 으로 반복해 나누면 오차가 쌓여 단위가 하나 낮아지므로, 단계는 로그로 구합니다.
+            int step = value < 1000 ? 0 : (int)Math.Floor(Math.Log10(value) / 3 + 1e-12);
+            value /= Math.Pow(1000, step);
 
             string number = (Math.Floor(value * 100 + 1e-9) / 100).ToString("0.##", CultureInfo.InvariantCulture);
             if (step == 0)
