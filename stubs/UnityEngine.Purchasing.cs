@@ -12,7 +12,6 @@ namespace UnityEngine.Purchasing
 
     public class PurchaseEventArgs
     {
-        public string productId;
     }
 
     public static class StandInStore
@@ -26,7 +25,7 @@ namespace UnityEngine.Purchasing
         public static void Purchase(string productId, Action<bool, PurchaseEventArgs, string> finished)
         {
             if (Paid)
-                finished(true, new PurchaseEventArgs { productId = productId }, null);
+                finished(true, new PurchaseEventArgs(), null);
             else
                 finished(false, null, "unpaid");
         }

@@ -47,7 +47,6 @@ namespace UnityEngine
         internal Engine.Prefab m_prefab;
         bool m_activeSelf = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool inScene)
         {
@@ -126,8 +125,6 @@ namespace UnityEngine
     {
         internal readonly List<Transform> m_children = new List<Transform>();
         public Transform parent { get; private set; }
-        public int childCount => m_children.Count;
-        public Transform GetChild(int index) => m_children[index];
 
         public void SetParent(Transform newParent)
         {
@@ -238,8 +235,6 @@ namespace UnityEngine
         static readonly Dictionary<string, string> s_values = new Dictionary<string, string>();
         public static string GetString(string key, string defaultValue = "") => s_values.TryGetValue(key, out var value) ? value : defaultValue;
         public static void SetString(string key, string value) => s_values[key] = value;
-        public static int GetInt(string key, int defaultValue = 0) => s_values.TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
-        public static void SetInt(string key, int value) => s_values[key] = value.ToString();
         public static bool HasKey(string key) => s_values.ContainsKey(key);
         public static void DeleteKey(string key) => s_values.Remove(key);
         public static void DeleteAll() => s_values.Clear();
@@ -291,7 +286,7 @@ namespace UnityEngine
             s_pressed.Clear();
             foreach (var behaviour in Live())
             {
-                if (!behaviour.m_started && Live().Contains(behaviour))
+                if (!behaviour.m_started && behaviour.m_enabledCalled && !behaviour.m_destroyed)
                 {
                     behaviour.m_started = true;
                     Call(behaviour, "Start", true);
@@ -299,7 +294,7 @@ namespace UnityEngine
             }
             foreach (var behaviour in Live())
             {
-                if (behaviour.m_enabledCalled) Call(behaviour, "Update", true);
+                if (behaviour.m_enabledCalled && !behaviour.m_destroyed) Call(behaviour, "Update", true);
             }
             s_keys.Clear();
         }
