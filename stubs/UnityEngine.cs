@@ -38,6 +38,7 @@ namespace UnityEngine
             go.DestroyTree();
         }
 
+        // There is one scene and it is never unloaded, so every object already outlives scene loads.
         public static void DontDestroyOnLoad(Object target) { }
     }
 
