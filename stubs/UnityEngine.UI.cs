@@ -60,9 +60,10 @@ namespace UnityEngine.UI
                 Destroy(m_cells[m_cells.Count - 1]);
                 m_cells.RemoveAt(m_cells.Count - 1);
             }
+            var prefab = m_cells.Count < totalCount ? Resources.Load<GameObject>(prefabName) : null;
             while (m_cells.Count < totalCount)
             {
-                var cell = Instantiate(Resources.Load<GameObject>(prefabName), transform, false);
+                var cell = Instantiate(prefab, transform, false);
                 cell.name = m_cells.Count.ToString();
                 m_cells.Add(cell);
             }

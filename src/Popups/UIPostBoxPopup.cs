@@ -55,17 +55,26 @@ public class UIPostBoxPopup : UIPopupBase
             delivered = true;
         }
 
-        contentList.dailyPacakgeContentList.RemoveAll(x => x.receivedCount >= x.totalReceiveCount);
-        ClientSaveData.SaveDailyPackageContentList(contentList);
-        ClientSaveData.SavePostInfoList(postInfoList);
+        if (0 < contentList.dailyPacakgeContentList.RemoveAll(x => x.receivedCount >= x.totalReceiveCount) || delivered)
+        {
+            ClientSaveData.SaveDailyPackageContentList(contentList);
+            ClientSaveData.SavePostInfoList(postInfoList);
+        }
         return delivered;
     }
 
+    /// <summary>
+    /// 우편함을 열 때 기간제 패키지의 오늘 우편을 먼저 받고 목록을 그립니다.
+    /// </summary>
     public override void DrawPopup()
     {
         base.DrawPopup();
         DeliverDailyPackagePosts();
+        drawPosts();
+    }
 
+    private void drawPosts()
+    {
         m_postInfoList = ClientSaveData.LoadPostInfoList();
         m_clientPosts = m_postInfoList.postInfoList.FindAll(x => x.expiredTime > ClientTimeManager.Instance.UtcTime);
         m_serverPosts = GameServer.Posts.ToList();
@@ -126,6 +135,6 @@ public class UIPostBoxPopup : UIPopupBase
         {
             UserManager.Instance.AddReward(reward, "PostBox");
         }
-        DrawPopup();
+        drawPosts();
     }
 }

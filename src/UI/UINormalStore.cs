@@ -43,11 +43,11 @@ public class UINormalStore : MonoBehaviour
 
         foreach (KeyValuePair<int, StoreProductData> aData in dataDict)
         {
-            StoreProductInfo productInfo = storeInfo.products.Find(x => x.storeProductDataId == aData.Key);
             if (1 != aData.Value.open)
             {
                 continue;
             }
+            StoreProductInfo productInfo = storeInfo.products.Find(x => x.storeProductDataId == aData.Key);
             if (null == productInfo)
             {
                 storeInfo.products.Add(new StoreProductInfo { storeProductDataId = aData.Key });
