@@ -9,16 +9,15 @@ public class GameSceneMaster : MonoBehaviour
     {
         UserManager.Instance.userPassive.UpdateCurrentPassiveTargets();
         UIGame gameUI = UIManager.Instance.GetUI(UIType.kGame) as UIGame;
-        if (UIPostBoxPopup.DeliverDailyPackagePosts())
-        {
-            gameUI.EnableNewPostImage(true);
-        }
+        UIPostBoxPopup.DeliverDailyPackagePosts();
+        gameUI.EnableNewPostImage(UIPostBoxPopup.HasWaitingPost());
 
         CheckDeeplink();
     }
 
     /// <summary>
     /// 저장된 딥링크 코드가 있으면 지우고, 그 코드를 채운 시리얼 코드 입력 팝업을 엽니다.
+    /// 코드는 새로 연 팝업, 곧 활성화된 유일한 시리얼 코드 팝업에 채웁니다.
     /// </summary>
     public void CheckDeeplink()
     {
@@ -30,6 +29,6 @@ public class GameSceneMaster : MonoBehaviour
 
         PlayerPrefs.DeleteKey("deeplinkcode");
         UIManager.Instance.PopupController.DisplayCouponPopup();
-        (UIManager.Instance.PopupController.GetCurrentPopup(UIPopupType.kInputCoupon) as UIInputCouponPopup).SetCode(code);
+        GameObject.Find("UIInputCouponPopup").GetComponent<UIInputCouponPopup>().SetCode(code);
     }
 }

@@ -18,7 +18,7 @@ namespace UnityEngine
 
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
         internal bool m_destroyed;
 
         static bool dead(Object o) => o is null || o.m_destroyed;
@@ -72,7 +72,6 @@ namespace UnityEngine
         {
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
-            component.name = name;
             m_components.Add(component);
             if (wake) Engine.Refresh(this);
             return component;
@@ -118,6 +117,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
@@ -333,10 +333,10 @@ namespace UnityEngine
             foreach (var child in go.transform.m_children.Where(x => x.gameObject.activeSelf)) Dump(child.gameObject, depth + 1, text);
         }
 
-        /// <summary>Builds an object from a placeholder prefab and wakes it.</summary>
+        /// <summary>Builds an object from a placeholder prefab and wakes it; as in the engine, the copy is named "(Clone)".</summary>
         internal static GameObject Build(GameObject original, Transform parent)
         {
-            var go = new GameObject(original.name);
+            var go = new GameObject(original.name + "(Clone)");
             go.transform.SetParent(parent);
             var component = go.AddComponent(original.m_prefab.type, false);
             Fill(component, original.m_prefab.counts);

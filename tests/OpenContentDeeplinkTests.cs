@@ -1,3 +1,4 @@
+using System.Reflection;
 using PelbeLor.Library;
 using UnityEngine;
 using UnityEngine.UI;
@@ -59,6 +60,26 @@ public class OpenContentDeeplinkTests : GameTest
 
         Assert.Equal("GIFT-2026", TextOf("UIInputCouponPopup/m_textCode"));
         Assert.Equal("", PlayerPrefs.GetString("deeplinkcode"));
+
+        // A second link fills the new popup on top; the first keeps its own code below it.
+        Click("UnityDeeplinks", "onDeeplink", "game://B2");
+        Assert.Equal("B2", TextOf("UIInputCouponPopup/m_textCode"));
+        Popups.CheckShoudCloseAPopupAndClose();
+        Assert.Equal("GIFT-2026", TextOf("UIInputCouponPopup/m_textCode"));
+    }
+
+    [Fact]
+    public void ToolTipPlacedInactiveShowsOnItsFirstTip()
+    {
+        var tooltip = new GameObject("m_toolTip");
+        tooltip.SetActive(false);
+        var tip = tooltip.AddComponent<BottomToolTip>();
+        typeof(BottomToolTip).GetField("m_textTip", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(tip, new GameObject("m_textTip").AddComponent<Text>());
+
+        tip.ShowTip(10, "Opens at stage 40");
+        Engine.RunFrame();
+
+        Assert.True(tooltip.activeSelf);
     }
 
     [Fact]

@@ -21,6 +21,22 @@ public class StartTests : GameTest
     }
 
     [Theory]
+    [InlineData(false, 1, true)]
+    [InlineData(false, -1, false)]
+    [InlineData(true, -1, true)]
+    public void NewPostMarkAtStartShowsWhetherAPostIsWaiting(bool serverPost, int expiresInDays, bool marked)
+    {
+        var list = new PostInfoList();
+        list.postInfoList.Add(new PostInfo { titleKey = "t", expiredTime = DateTime.UtcNow.AddDays(expiresInDays) });
+        ClientSaveData.SavePostInfoList(list);
+        if (serverPost) SPASProtocol.GameServer.Posts.Add(new SPASProtocol.PostInfo());
+
+        StartGame();
+
+        Assert.Equal(marked, Engine.Dump().Contains("m_objectNewPost"));
+    }
+
+    [Theory]
     [InlineData(0, "0")]
     [InlineData(999.999, "999.99")]
     [InlineData(1000, "1a")]

@@ -96,20 +96,20 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void DaysPackagePostsComeOnceADayUntilTheLastAndThenItIsDropped()
+    public void DaysPackagePostsCountFromThePurchaseDayUntilTheLastAndThenItIsDropped()
     {
         var list = new DailyPackageContentList();
-        var yesterday = DateTime.UtcNow.AddDays(-1);
-        list.dailyPacakgeContentList.Add(new DailyPackageContent { lastReceivedTime = yesterday, receivedCount = 1, totalReceiveCount = 30, mailId = 2, costType = 2, amount = 100 });
-        list.dailyPacakgeContentList.Add(new DailyPackageContent { lastReceivedTime = yesterday, receivedCount = 29, totalReceiveCount = 30, mailId = 2, costType = 1, amount = 5 });
-        list.dailyPacakgeContentList.Add(new DailyPackageContent { lastReceivedTime = DateTime.UtcNow, receivedCount = 3, totalReceiveCount = 30, mailId = 2 });
+        var today = DateTime.UtcNow.Date;
+        list.dailyPacakgeContentList.Add(new DailyPackageContent { resetTimeOfPurchaseDay = today.AddDays(-3), receivedCount = 1, totalReceiveCount = 30, mailId = 2, costType = 2, amount = 100 });
+        list.dailyPacakgeContentList.Add(new DailyPackageContent { resetTimeOfPurchaseDay = today.AddDays(-40), receivedCount = 29, totalReceiveCount = 30, mailId = 2, costType = 1, amount = 5 });
+        list.dailyPacakgeContentList.Add(new DailyPackageContent { resetTimeOfPurchaseDay = today, receivedCount = 1, totalReceiveCount = 30, mailId = 2 });
         ClientSaveData.SaveDailyPackageContentList(list);
 
         StartGame();
 
         Assert.Contains("m_objectNewPost", Engine.Dump());
-        Assert.Equal(new[] { "30-day gems (day 2)", "30-day gems (day 30)" }, ClientSaveData.LoadPostInfoList().postInfoList.Select(x => x.titleKey));
-        Assert.Equal(new[] { 2, 3 }, ClientSaveData.LoadDailyPackageContentList().dailyPacakgeContentList.Select(x => x.receivedCount));
+        Assert.Equal(new[] { "30-day gems (day 2)", "30-day gems (day 3)", "30-day gems (day 4)", "30-day gems (day 30)" }, ClientSaveData.LoadPostInfoList().postInfoList.Select(x => x.titleKey));
+        Assert.Equal(new[] { 4, 1 }, ClientSaveData.LoadDailyPackageContentList().dailyPacakgeContentList.Select(x => x.receivedCount));
         Assert.False(UIPostBoxPopup.DeliverDailyPackagePosts());
     }
 

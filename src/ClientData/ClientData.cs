@@ -42,7 +42,7 @@ namespace DSClientData
     }
 
     /// <summary>
-    /// 기간제 패키지: 구매 다음 날부터 하루에 한 번, totalReceiveCount 번째까지 우편을 받습니다.
+    /// 기간제 패키지: 구매일(resetTimeOfPurchaseDay)이 1일째이며, totalReceiveCount 일째까지 날마다 그날의 우편을 받습니다.
     /// </summary>
     public class DailyPackageContent
     {

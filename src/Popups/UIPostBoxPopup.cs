@@ -24,7 +24,7 @@ public class UIPostBoxPopup : UIPopupBase
     private List<SPASProtocol.PostInfo> m_serverPosts;
 
     /// <summary>
-    /// 기간제 패키지 중 오늘 초기화 전에 마지막으로 받은 것은 다음 날의 우편을 받습니다.
+    /// 기간제 패키지는 구매일(1일째)부터 세어 오늘까지 받지 못한 날마다 그날의 우편을 받습니다.
     /// 모두 받은 패키지는 지웁니다. 우편이 하나라도 왔으면 true 입니다.
     /// </summary>
     public static bool DeliverDailyPackagePosts()
@@ -36,23 +36,22 @@ public class UIPostBoxPopup : UIPopupBase
 
         foreach (DailyPackageContent content in contentList.dailyPacakgeContentList)
         {
-            if (content.receivedCount >= content.totalReceiveCount || content.lastReceivedTime >= ClientTimeManager.Instance.TodayResetTime)
+            int today = Math.Min((ClientTimeManager.Instance.TodayResetTime - content.resetTimeOfPurchaseDay).Days + 1, content.totalReceiveCount);
+            while (content.receivedCount < today)
             {
-                continue;
+                MailData mailData = LogicDataManager.Instance.MailDataStorage.MailDataDict[content.mailId];
+                content.receivedCount++;
+                content.lastReceivedTime = now;
+                postInfoList.postInfoList.Add(new DSClientData.PostInfo
+                {
+                    expiredTime = now.AddSeconds(mailData.time_limit),
+                    titleUseStringKey = false,
+                    titleKey = string.Format(getString(mailData.name), content.receivedCount),
+                    messageKey = mailData.desc,
+                    rewardInfo = new PostRewardInfo { id = content.rewardId, costType = content.costType, amount = content.amount },
+                });
+                delivered = true;
             }
-
-            MailData mailData = LogicDataManager.Instance.MailDataStorage.MailDataDict[content.mailId];
-            content.receivedCount++;
-            content.lastReceivedTime = now;
-            postInfoList.postInfoList.Add(new DSClientData.PostInfo
-            {
-                expiredTime = now.AddSeconds(mailData.time_limit),
-                titleUseStringKey = false,
-                titleKey = string.Format(getString(mailData.name), content.receivedCount),
-                messageKey = mailData.desc,
-                rewardInfo = new PostRewardInfo { id = content.rewardId, costType = content.costType, amount = content.amount },
-            });
-            delivered = true;
         }
 
         if (0 < contentList.dailyPacakgeContentList.RemoveAll(x => x.receivedCount >= x.totalReceiveCount) || delivered)
@@ -73,10 +72,23 @@ public class UIPostBoxPopup : UIPopupBase
         drawPosts();
     }
 
+    /// <summary>
+    /// 우편함에 표시할 우편(만료되지 않은 클라이언트 우편 또는 서버 우편)이 있으면 true 입니다.
+    /// </summary>
+    public static bool HasWaitingPost()
+    {
+        return 0 < waitingClientPosts(ClientSaveData.LoadPostInfoList()).Count + GameServer.Posts.Count;
+    }
+
+    private static List<DSClientData.PostInfo> waitingClientPosts(PostInfoList postInfoList)
+    {
+        return postInfoList.postInfoList.FindAll(x => x.expiredTime > ClientTimeManager.Instance.UtcTime);
+    }
+
     private void drawPosts()
     {
         m_postInfoList = ClientSaveData.LoadPostInfoList();
-        m_clientPosts = m_postInfoList.postInfoList.FindAll(x => x.expiredTime > ClientTimeManager.Instance.UtcTime);
+        m_clientPosts = waitingClientPosts(m_postInfoList);
         m_serverPosts = GameServer.Posts.ToList();
 
         m_scrollRect.SetUpdateCellEvent(updateCell);

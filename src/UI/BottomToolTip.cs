@@ -17,7 +17,11 @@ public class BottomToolTip : MonoBehaviour
 
     private void Awake()
     {
-        gameObject.SetActive(false);
+        // 비활성으로 놓인 툴팁은 ShowTip 안의 SetActive(true)에서 깨어나므로, 그때는 숨기지 않습니다.
+        if (default(DateTime) == m_hideTime)
+        {
+            gameObject.SetActive(false);
+        }
     }
 
     private void Update()
