@@ -46,6 +46,7 @@ public class UICollectionCell : MonoBehaviour
             CommonLogic.DisableSprite(m_imagePortrait);
             CommonLogic.DisableSprite(m_imageGrade);
             CommonLogic.DisableSprite(m_imageSymbol);
+            CommonLogic.DisableSprite(m_imageBorder);
         }
         else
         {

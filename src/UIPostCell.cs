@@ -135,6 +135,10 @@ public class UIPostCell : MonoBehaviour {
 			{
 				CommonLogic.EnableSprite(m_imageReward, m_spriteListCostType[(int)castType - 1]);
 			}
+			else
+			{
+				CommonLogic.DisableSprite(m_imageReward);
+			}
 
 			if (string.IsNullOrEmpty(unitString))
 			{

@@ -104,8 +104,8 @@ public partial class UserPassive : IPassiveOwner
             passive.LevelUp(1);
         }
 
-        // Called even when the passive was already present; AddPassive then swaps it in place in
-        // the condition list, so nothing is duplicated.
+        // Called even when the passive was already present; AddPassive then swaps it in place in its
+        // lists, so nothing is duplicated.
         AddPassive(passive);
     }
 
@@ -120,9 +120,9 @@ public partial class UserPassive : IPassiveOwner
 
 
 	/// <summary>
-	/// Passive.IsEqual decides replacement. On a match only the condition list slot is overwritten,
-	/// and the owner and target lists keep whatever they held before. Targets and cumulative counts
-	/// are set again either way.
+	/// Passive.IsEqual decides replacement. On a match the new passive takes the old one's slot in
+	/// the condition, owner and target lists alike. Targets and cumulative counts are set again
+	/// either way.
 	/// </summary>
 	public void AddPassive(Passive passive)
 	{
@@ -132,7 +132,12 @@ public partial class UserPassive : IPassiveOwner
 		{
 			if (Passive.IsEqual(m_userPassives[passive.conditionType][i], passive) == true)
 			{
+				Passive old = m_userPassives[passive.conditionType][i];
 				m_userPassives[passive.conditionType][i] = passive;
+				List<Passive> owners = m_ownerPassiveList[passive.owner.GetOwnerType()];
+				owners[owners.IndexOf(old)] = passive;
+				List<Passive> targets = m_targetPassiveList[passive.targetType];
+				targets[targets.IndexOf(old)] = passive;
 				exist = true;
 				break;
 			}
@@ -371,7 +376,7 @@ public partial class UserPassive : IPassiveOwner
 
 		for (int i = 0; i < passiveList.Count; i++)
         {
-			passiveList[i].AddConditionCount(m_ownerPassiveList[PassiveOwnerType.kCharacter].Count);
+			passiveList[i].AddConditionCount(m_ownerPassiveList[PassiveOwnerType.kCharacter].FindAll(x => (x.level > 0)).Count);
 		}
 	}
 

@@ -59,15 +59,17 @@ public class PassiveTests : GameTest
     }
 
     [Fact]
-    public void AddPassiveReplacesAnEqualPassiveOnlyInTheConditionList()
+    public void AddPassiveReplacesAnEqualPassiveInEveryList()
     {
-        var first = Add(3, 1, User);
+        Add(3, 1, User);
         var second = Add(3, 4, User);
         var other = Add(3, 1, new Character { id = 101 });
 
         Assert.Equal(new[] { second, other }, User.GetPassives(PassiveConditionType.kInvalid));
-        Assert.Same(first, Assert.Single(User.GetPassives(PassiveOwnerType.kReward)));
+        Assert.Equal(new[] { second, other }, User.GetPassives(PassiveTargetType.kAttack));
         Assert.Same(second, User.GetPassive(3));
+        User.RemovePassive(second);
+        Assert.Empty(User.GetPassives(PassiveOwnerType.kReward));
     }
 
     [Fact]
@@ -114,6 +116,11 @@ public class PassiveTests : GameTest
         Assert.Equal(2, Add(5, 1, User).conditionCount);
         Assert.Equal(1, Add(6, 1, User).conditionCount);
         Assert.Equal(15, Add(7, 1, User).conditionCount);
+
+        LogicDataManager.Instance.PassiveDataStorage.PassiveDataDict[9] = new PassiveData { condition_type = 511 };
+        var enabledCount = Add(9, 1, User);
+        User.RefreshCharacterPassiveCountCondition();
+        Assert.Equal(4, enabledCount.conditionCount);
     }
 
     [Fact]
