@@ -376,7 +376,7 @@ public partial class UserPassive : IPassiveOwner
 
 		for (int i = 0; i < passiveList.Count; i++)
         {
-			passiveList[i].AddConditionCount(m_ownerPassiveList[PassiveOwnerType.kCharacter].FindAll(x => (x.level > 0)).Count);
+			CheckCumulativeConditions(passiveList[i]);
 		}
 	}
 
