@@ -53,7 +53,7 @@ public class OpenContent : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        m_tabView.TabChanged += tabChagned;
+        m_tabView.TabChanged += tabChanged;
     }
 
 
@@ -62,7 +62,7 @@ public class OpenContent : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        m_tabView.TabChanged -= tabChagned;
+        m_tabView.TabChanged -= tabChanged;
     }
 
     /// <summary>
@@ -70,7 +70,7 @@ public class OpenContent : MonoBehaviour
     /// </summary>
     /// <param name="index">인덱스</param>
     /// <param name="refresh">갱신</param>
-    private void tabChagned(int index, bool refresh)
+    private void tabChanged(int index, bool refresh)
     {
         CheckEnable();
     }

@@ -128,11 +128,11 @@ public class UINormalStoreCell : MonoBehaviour
     /// 판매 상품 정보 셋팅
     /// </summary>
     /// <param name="info">판매 상품 정보</param>
-    /// <param name="m_defaultBackgroundSprite">default 백그라운드 스프라이트</param>
-    public void SetProductInfo(DSClientData.StoreProductInfo info, Sprite m_defaultBackgroundSprite)
+    /// <param name="defaultBackgroundSprite">default 백그라운드 스프라이트</param>
+    public void SetProductInfo(DSClientData.StoreProductInfo info, Sprite defaultBackgroundSprite)
     {
 
-        m_imageBackground.sprite = m_defaultBackgroundSprite;
+        m_imageBackground.sprite = defaultBackgroundSprite;
         
         m_info = info;
         m_data = LogicDataManager.Instance.StoreProductDataStorage.StoreProductDataDict[info.storeProductDataId];

@@ -58,11 +58,11 @@ public class UIPackageStoreCell : MonoBehaviour
     /// 판매 상품 정보 셋팅
     /// </summary>
     /// <param name="info">판매 상품 정보</param>
-    /// <param name="m_defaultBackgroundSprite">default 백그라운드 스프라이트</param>
-    public void SetProductInfo(DSClientData.StoreProductInfo info, Sprite m_defaultBackgroundSprite)
+    /// <param name="defaultBackgroundSprite">default 백그라운드 스프라이트</param>
+    public void SetProductInfo(DSClientData.StoreProductInfo info, Sprite defaultBackgroundSprite)
     {
 
-        m_imageBackground.sprite = m_defaultBackgroundSprite;
+        m_imageBackground.sprite = defaultBackgroundSprite;
         
         m_info = info;
         m_data = LogicDataManager.Instance.StorePackageDataStorage.StorePackageDataDict[info.storeProductDataId];
@@ -75,17 +75,17 @@ public class UIPackageStoreCell : MonoBehaviour
         StockType stockType = (StockType)m_data.buy_type;
 
         var id = iap.GetProductID();
-        var prodcutMetaData = IAPManager.Instance.GetMetaData(id);
+        var productMetaData = IAPManager.Instance.GetMetaData(id);
         var priceString = string.Empty;
 
-        if (null == prodcutMetaData)
+        if (null == productMetaData)
         {
 			priceString = IAPManager.Instance.LoadPriceString(id, iap);
         }
 		else
 		{
-			priceString = prodcutMetaData.localizedPriceString;
-            IAPManager.Instance.SavePriceString(id, prodcutMetaData.localizedPriceString);
+			priceString = productMetaData.localizedPriceString;
+            IAPManager.Instance.SavePriceString(id, productMetaData.localizedPriceString);
 		}
 
         switch (stockType)

@@ -336,9 +336,9 @@ public class UIPopupManager
 	{
 		IUIPopUp popup = GeneratePopup(UIPopupType.kCollectionPetDetail);
 		popup.SetDepth(m_popupList.Count);
-		UICollectionPopupPetDetailPopup alchemyPopup = popup as UICollectionPopupPetDetailPopup;
-		alchemyPopup.SetViewDelegate(viewDelegate != null ? viewDelegate : new PopupViewDelegate(), ignoreESCKey);
-		alchemyPopup.SetPet(data, grade);
+		UICollectionPopupPetDetailPopup petDetailPopup = popup as UICollectionPopupPetDetailPopup;
+		petDetailPopup.SetViewDelegate(viewDelegate != null ? viewDelegate : new PopupViewDelegate(), ignoreESCKey);
+		petDetailPopup.SetPet(data, grade);
 		
 		addPopup(popup);
 	}
@@ -348,9 +348,9 @@ public class UIPopupManager
 	{
 		IUIPopUp popup = GeneratePopup(UIPopupType.kCollectionTreasureDetail);
 		popup.SetDepth(m_popupList.Count);
-		UICollectionPopupTreasureDetailPopup alchemyPopup = popup as UICollectionPopupTreasureDetailPopup;
-		alchemyPopup.SetViewDelegate(viewDelegate != null ? viewDelegate : new PopupViewDelegate(), ignoreESCKey);
-		alchemyPopup.SetTreasure(data);
+		UICollectionPopupTreasureDetailPopup treasureDetailPopup = popup as UICollectionPopupTreasureDetailPopup;
+		treasureDetailPopup.SetViewDelegate(viewDelegate != null ? viewDelegate : new PopupViewDelegate(), ignoreESCKey);
+		treasureDetailPopup.SetTreasure(data);
 		
 		addPopup(popup);
 	}
