@@ -151,7 +151,7 @@ public class UINormalStoreCell : MonoBehaviour
         m_textName.text = LogicDataManager.Instance.StringBagStorage.GetString(m_data.name);
 
         // 재화 타입
-        if(1 == m_data.type)
+        if(CostType.kGold == (CostType)m_data.type)
         {
             CommonLogic.EnableSprite(m_imageReward, m_spriteCostType[m_data.type - 1]);
             m_imageReward.rectTransform.sizeDelta = new Vector2(30, 30);
@@ -168,7 +168,7 @@ public class UINormalStoreCell : MonoBehaviour
             m_textDescription.text = string.Format("+{0}", CommonLogic.ConvertScalingNumber(m_data.count, (CostType)m_data.type));
         }
         // 패시브
-        else if (12 == m_data.type)
+        else if (CostType.kPassive == (CostType)m_data.type)
         { 
             CommonLogic.DisableSprite(m_imageReward);
             m_imageReward.rectTransform.sizeDelta = Vector2.zero;

@@ -539,7 +539,7 @@ public class UIPopupManager
 	{
 		var delegation = new PopupViewDelegate();
 		// Index 1 is taken as the second button of the two-button alert; it switches the game UI
-		// to tab 5 and then the store view to tab 3.
+		// to the store tab and then the store view to tab 3.
 		delegation.ButtonClicked += index =>
 		{
 			if (index == 1)
@@ -548,7 +548,7 @@ public class UIPopupManager
 
 				var gameUI = ui as UIGame;
 
-				gameUI.Tab(5);
+				gameUI.Tab(UIGame.kStoreTab);
 
 				var subUI = gameUI.GetMainStoreView();
 

@@ -221,11 +221,11 @@ public partial class UserPassive : IPassiveOwner
 			case PassiveConditionType.kEnableCharacterPassiveCount_Infinite_Sword:
 			case PassiveConditionType.kEnableCharacterPassiveCount_Infinite_Bow:
 			case PassiveConditionType.kEnableCharacterPassiveCount_Infinite_Wand:
-				// The condition value minus 512 is compared with owner id minus CharacterStartId.
-				// The four weapon conditions therefore have to sit at consecutive enum values
-				// matching character id order, e.g. condition 514 matches character
+				// The distance from the Hammer condition is compared with owner id minus
+				// CharacterStartId. The four weapon conditions therefore have to sit at consecutive
+				// enum values matching character id order, e.g. the Bow condition matches character
 				// CharacterStartId + 2.
-				ulong conditionTypeIndex = (ulong)passive.conditionType - 512;
+				ulong conditionTypeIndex = (ulong)passive.conditionType - (ulong)PassiveConditionType.kEnableCharacterPassiveCount_Infinite_Hammer;
 				passive.AddConditionCount(m_ownerPassiveList[PassiveOwnerType.kCharacter]
 					.FindAll(x =>
 						(x.level > 0)
@@ -241,9 +241,9 @@ public partial class UserPassive : IPassiveOwner
 			case PassiveConditionType.kPetCollectionCount_Infinite_Sword:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Bow:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Wand:
-                // The index here is 0-based, and symbol is compared with index + 1, so condition
-                // 712 matches symbol 1 and 715 matches symbol 4.
-                int conditionTypeIndex1 = (int)passive.conditionType - 712;
+                // The index here is 0-based, and symbol is compared with index + 1, so the Hammer
+                // condition matches symbol 1 and the Wand condition symbol 4.
+                int conditionTypeIndex1 = (int)passive.conditionType - (int)PassiveConditionType.kPetCollectionCount_Infinite_Hammer;
 				passive.AddConditionCount(TMonoSingleton<UserManager>.Instance.userPet.pets.FindAll(x => (x.data.symbol == conditionTypeIndex1 + 1)).Count);
 				break;
 			case PassiveConditionType.kDungeonClearLevelCount_Infinite_All:
@@ -306,9 +306,9 @@ public partial class UserPassive : IPassiveOwner
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade1_Sword:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade1_Bow:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade1_Wand:
-                // Each grade block has its own base of 722, 732 through 772, ten apart, and the
-                // same symbol = index + 1 rule, so the enum values must follow that layout.
-                int conditionTypeIndex2 = (int)passive.conditionType - 722;
+                // Each grade block counts from its own Hammer condition, with the same
+                // symbol = index + 1 rule, so the enum values must follow that layout.
+                int conditionTypeIndex2 = (int)passive.conditionType - (int)PassiveConditionType.kPetCollectionCount_Infinite_Grade1_Hammer;
 				passive.AddConditionCount(TMonoSingleton<UserManager>.Instance.userPet.pets.FindAll(x => (x.grade == 1) && (x.data.symbol == conditionTypeIndex2 + 1)).Count);
 				break;
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade2_All:
@@ -318,7 +318,7 @@ public partial class UserPassive : IPassiveOwner
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade2_Sword:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade2_Bow:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade2_Wand:
-                int conditionTypeIndex3 = (int)passive.conditionType - 732;
+                int conditionTypeIndex3 = (int)passive.conditionType - (int)PassiveConditionType.kPetCollectionCount_Infinite_Grade2_Hammer;
 				passive.AddConditionCount(TMonoSingleton<UserManager>.Instance.userPet.pets.FindAll(x => (x.grade == 2) && (x.data.symbol == conditionTypeIndex3 + 1)).Count);
 				break;
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade3_All:
@@ -328,7 +328,7 @@ public partial class UserPassive : IPassiveOwner
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade3_Sword:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade3_Bow:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade3_Wand:
-                int conditionTypeIndex4 = (int)passive.conditionType - 742;
+                int conditionTypeIndex4 = (int)passive.conditionType - (int)PassiveConditionType.kPetCollectionCount_Infinite_Grade3_Hammer;
 				passive.AddConditionCount(TMonoSingleton<UserManager>.Instance.userPet.pets.FindAll(x => (x.grade == 3) && (x.data.symbol == conditionTypeIndex4 + 1)).Count);
 				break;
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade4_All:
@@ -338,7 +338,7 @@ public partial class UserPassive : IPassiveOwner
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade4_Sword:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade4_Bow:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade4_Wand:
-                int conditionTypeIndex5 = (int)passive.conditionType - 752;
+                int conditionTypeIndex5 = (int)passive.conditionType - (int)PassiveConditionType.kPetCollectionCount_Infinite_Grade4_Hammer;
 				passive.AddConditionCount(TMonoSingleton<UserManager>.Instance.userPet.pets.FindAll(x => (x.grade == 4) && (x.data.symbol == conditionTypeIndex5 + 1)).Count);
 				break;
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade5_All:
@@ -348,7 +348,7 @@ public partial class UserPassive : IPassiveOwner
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade5_Sword:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade5_Bow:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade5_Wand:
-                int conditionTypeIndex6 = (int)passive.conditionType - 762;
+                int conditionTypeIndex6 = (int)passive.conditionType - (int)PassiveConditionType.kPetCollectionCount_Infinite_Grade5_Hammer;
 				passive.AddConditionCount(TMonoSingleton<UserManager>.Instance.userPet.pets.FindAll(x => (x.grade == 5) && (x.data.symbol == conditionTypeIndex6 + 1)).Count);
 				break;
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade6_All:
@@ -358,7 +358,7 @@ public partial class UserPassive : IPassiveOwner
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade6_Sword:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade6_Bow:
 			case PassiveConditionType.kPetCollectionCount_Infinite_Grade6_Wand:
-                int conditionTypeIndex7 = (int)passive.conditionType - 772;
+                int conditionTypeIndex7 = (int)passive.conditionType - (int)PassiveConditionType.kPetCollectionCount_Infinite_Grade6_Hammer;
 				passive.AddConditionCount(TMonoSingleton<UserManager>.Instance.userPet.pets.FindAll(x => (x.grade == 6) && (x.data.symbol == conditionTypeIndex7 + 1)).Count);
 				break;
 			// 현재 보유중인 유물의 수.

@@ -82,7 +82,7 @@ public enum UIPopupType
 
 /// <summary>
 /// 패시브 발동 조건입니다. 무기별 조건은 무기 순서(Hammer, Sword, Bow, Wand)대로 연속된 값이며,
-/// UserPassive 가 기준값(512, 712, 722 ... 772)을 빼서 캐릭터와 심볼 번호를 구합니다.
+/// UserPassive 가 각 묶음의 Hammer 값을 빼서 캐릭터와 심볼 번호를 구합니다.
 /// </summary>
 public enum PassiveConditionType
 {

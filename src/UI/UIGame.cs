@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class UIGame : MonoBehaviour
 {
     // 상점 탭의 인덱스.
-    private const int kStoreTab = 5;
+    public const int kStoreTab = 5;
 
     [SerializeField]
     private TabView m_tabView;
