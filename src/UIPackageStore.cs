@@ -101,7 +101,6 @@ public class UIPackageStore : MonoBehaviour
         }
 
         // 세이브데이터에만 기록중인 상품 제거.
-        System.DateTime nowTime = ClientTimeManager.Instance.UtcTime;
         beforeStoreInfo.products.RemoveAll(x => 
         {
             StorePackageData storePackageData = null;
