@@ -134,7 +134,7 @@ public class UINormalStore : MonoBehaviour
     {
         double amount = data.count;
         int level = DungeonManager.Instance.GetNormalDungeon().Level;
-        if (1 == data.type && level > 1)
+        if (CostType.kGold == (CostType)data.type && level > 1)
         {
             amount = data.count * Math.Pow(LogicDataManager.Instance.GlobalValueDataStorage.GlobalValueData.store_ads_gold_value * 0.01, level - 1);
         }
